@@ -180,7 +180,7 @@ public static class SeasonsCalendar {
     /// <summary>Holi is dated by the full moon of Phalguna (February-March) over India,
     /// a day later when the moon turns full in the evening.</summary>
     public static DateOnly Holi(int y) {
-        var full = MoonAfter(new DateTime(y, 2, 26, 12, 0, 0, DateTimeKind.Utc), true) + India;
+        var full = MoonAfter(new DateTime(y, 2, 27, 12, 0, 0, DateTimeKind.Utc), true) + India;
         var day = DateOnly.FromDateTime(full);
         return day.AddDays(full.TimeOfDay < new TimeSpan(18, 0, 0) ? 0 : 1);
     }

@@ -85,6 +85,7 @@ public class SeasonsCalendarTests
         Assert.Equal(D(2024, 3, 31), SeasonsCalendar.Easter(2024));
         Assert.Equal(D(2023, 11, 12), SeasonsCalendar.Diwali(2023));
         Assert.Equal(D(2023, 3, 8), SeasonsCalendar.Holi(2023));
+        Assert.Equal(D(2021, 3, 29), SeasonsCalendar.Holi(2021));
         Assert.Equal(D(2025, 5, 12), SeasonsCalendar.Vesak(2025));
         Assert.InRange(SeasonsCalendar.MoonPhase(0), new DateTime(2000, 1, 6, 18, 0, 0), new DateTime(2000, 1, 6, 18, 30, 0));
         Assert.InRange(SeasonsCalendar.MoonPhase(300.5), new DateTime(2024, 4, 23, 23, 30, 0), new DateTime(2024, 4, 24, 0, 0, 0));
