@@ -7,21 +7,21 @@ using System.Text.Json.Serialization;
 // Canonical C# shapes for session channel commands.
 // ---------------------------------------------------------------------------
 
-// host.submitCompatibilityReport
+// net.submitCompatReport
 public sealed record NetSubmitCompatReportCommand(
     [property: JsonPropertyName("report")] string Report);
 
-// host.applyBlockHosts
+// net.applyBlockHosts
 public sealed record NetApplyBlockHostsCommand(
     [property: JsonPropertyName("sourceId")] string SourceId,
     [property: JsonPropertyName("name")] string Name,
     [property: JsonPropertyName("hosts")] JsonElement? Hosts = null);
 
-// host.fetchStatic - fetch a URL.
+// net.fetchStatic - fetch a URL.
 public sealed record NetFetchStaticCommand(
     [property: JsonPropertyName("url")] string Url);
 
-// host.fetchKeyed - fetch with headers, method and body.
+// net.fetchKeyed - fetch with headers, method and body.
 public sealed record NetFetchKeyedCommand(
     [property: JsonPropertyName("url")] string Url,
     [property: JsonPropertyName("headers")] string Headers,
@@ -36,11 +36,11 @@ public sealed record RuntimeErrorCommand(
 // Remote pairing and HTTP response commands.
 // ---------------------------------------------------------------------------
 
-// host.remotePaired - signals that a peer device has completed pairing.
+// remote.paired - signals that a peer device has completed pairing.
 public sealed record RemotePairedCommand(
     [property: JsonPropertyName("token")] string Token);
 
-// host.remotePairing - signals that a peer device is completing a pairing request.
+// remote.pairing - signals that a peer device is completing a pairing request.
 public sealed record RemotePairingCommand(
     [property: JsonPropertyName("url")] string Url,
     [property: JsonPropertyName("token")] string Token);
@@ -48,13 +48,13 @@ public sealed record RemotePairingCommand(
 /// <summary>
 /// Carries a count of paired peer devices in the JSON field "n". It is typed as double, so
 /// System.Text.Json accepts any JSON number, including a fractional value such as 2.5 that would
-/// fail to deserialize into an int. If "n" is absent, .NET 8 fills the constructor parameter with
+/// fail to deserialize into an int. If "n" is absent, the serializer fills the constructor parameter with
 /// its default, so N reads as 0 and cannot be told apart from a real zero count.
 /// </summary>
 public sealed record RemotePairedCountCommand(
     [property: JsonPropertyName("n")] double N);
 
-// host.httpResponse - delivers the result of a host.http request.
+// http.response - delivers the result of an http host call.
 public sealed record HttpResponseCommand(
     [property: JsonPropertyName("requestId")] double RequestId,
     [property: JsonPropertyName("status")] double Status,

@@ -3,27 +3,27 @@ using System.Text.Json.Serialization;
 namespace RalteLin.Channel;
 
 /// <summary>
-/// <c>uiSceneApplied</c> payload: phases run with this scene for audio enrichment.
+/// <c>ui.sceneApplied</c> payload: phases run with this scene for audio enrichment.
 /// </summary>
 public sealed record UiSceneAppliedCommand(
     [property: JsonPropertyName("sceneId")] string SceneId,
     [property: JsonPropertyName("player")]  string? Player = null);
 
 /// <summary>
-/// <c>uiListenShift</c> payload: shift per-character schedule deltas by ms.
+/// <c>ui.listenShift</c> payload: shift per-character schedule deltas by ms.
 /// </summary>
 public sealed record UiListenShiftCommand(
     [property: JsonPropertyName("listener")] string Listener,
     [property: JsonPropertyName("ms")]       double Ms);
 
 /// <summary>
-/// <c>uiFullScreen</c> payload: request (or release) OS-level fullscreen.
+/// <c>ui.fullScreen</c> payload: request (or release) OS-level fullscreen.
 /// </summary>
 public sealed record UiFullScreenCommand(
     [property: JsonPropertyName("on")] bool On);
 
 /// <summary>
-/// <c>uiUpdateRestart</c> payload: apply staged update and restart the host.
+/// <c>ui.updateRestart</c> payload: apply staged update and restart the host.
 /// </summary>
 public sealed record UiUpdateRestartCommand(
     [property: JsonPropertyName("reason")] string? Reason = null);

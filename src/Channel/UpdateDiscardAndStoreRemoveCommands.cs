@@ -3,12 +3,12 @@ using System.Text.Json.Serialization;
 namespace RalteLin.Channel;
 
 /// <summary>
-/// 当前表格店发生修改但不需要同步到其他终端
+/// The update.discard payload; it carries no fields.
 /// </summary>
 public sealed record UpdateDiscardCommand;
 
 /// <summary>
-/// 从临时表格中删除一个元素
+/// The store.remove payload, naming the settings store key to remove.
 /// </summary>
-/// <param name="Key">元素的唯一标识符</param>
+/// <param name="Key">The key to remove.</param>
 public sealed record StoreRemoveCommand([property: JsonPropertyName("key")] string Key);
