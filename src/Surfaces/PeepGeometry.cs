@@ -32,8 +32,8 @@ public static class PeepGeometry
         // 1000x1600 window the height would be 384, so it becomes 300 by 188.
         if (ph > 300) { ph = 300; pw = Math.Round(ph * windowW / windowH); }
         // With the default symbolH of 32, y is 52 and the picture starts at 60.
-        double y = Math.Round(Top + symbolH + 8);
-        return (34 - 12, y + 8, pw, ph);
+        double y = Math.Round(Top + symbolH + Gap);
+        return (Left + Edge, y + Edge, pw, ph);
     }
 
     /// <summary>Picture px per window px — the map cuts its rects by it.</summary>
