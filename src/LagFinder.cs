@@ -57,17 +57,17 @@ public sealed class LagFinder
         int best = -1;
         for (var seek = from; seek <= upto; seek += 1)
         {
-            long worth = 0;
+            long differing = 0;
             var hits = 0;
             foreach (var (at, bits) in _behind)
             {
                 if (_ahead.TryGetValue(Slot(at) - seek, out var heard))
                 {
-                    worth += BitOperations.PopCount(heard ^ bits);
+                    differing += BitOperations.PopCount(heard ^ bits);
                     hits++;
                 }
             }
-            dist[seek - from] = hits >= 150 ? worth / (32d * hits) : 1;
+            dist[seek - from] = hits >= 150 ? differing / (32d * hits) : 1;
             if (dist[seek - from] < 1 && (best < 0 || dist[seek - from] < dist[best])) best = seek - from;
         }
         if (best < 0 || dist[best] > 0.42) return null;

@@ -172,9 +172,9 @@ public static class SeasonsCalendar {
     /// <summary>Diwali is dated by the first new moon over India after mid-October,
     /// taken a day earlier when that new moon falls before the evening.</summary>
     public static DateOnly Diwali(int y) {
-        var full = MoonAfter(new DateTime(y, 10, 17, 0, 0, 0, DateTimeKind.Utc), false) + India;
-        var day = DateOnly.FromDateTime(full);
-        return day.AddDays(full.TimeOfDay < new TimeSpan(19, 0, 0) ? -1 : 0);
+        var newMoon = MoonAfter(new DateTime(y, 10, 17, 0, 0, 0, DateTimeKind.Utc), false) + India;
+        var day = DateOnly.FromDateTime(newMoon);
+        return day.AddDays(newMoon.TimeOfDay < new TimeSpan(19, 0, 0) ? -1 : 0);
     }
 
     /// <summary>Holi is dated by the full moon of Phalguna (February-March) over India,
