@@ -29,6 +29,6 @@ public static class FirstPartyRole
 
     /// <summary>Preresolution rule: EXACTLY ONE non-blank suggestion, and a catalog
     /// with no account.</summary>
-    public static bool IsPreresolvable(System.Collections.Generic.IReadOnlyList<string> suggestions, string? catalogJson)
+    public static bool IsPreresolvable(IReadOnlyList<string> suggestions, string? catalogJson)
         => suggestions is { Count: 1 } && !string.IsNullOrWhiteSpace(suggestions[0]) && NoAccount(catalogJson);
 }
