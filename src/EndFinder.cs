@@ -20,15 +20,15 @@ public sealed class EndFinder
     private EndFinder(JsonElement r, IReadOnlyList<string> readings)
     {
         var use = r.GetProperty("use").EnumerateArray().Select(x => x.GetString()!).ToArray();
-        int No(string n)
+        int ReadingIndex(string n)
         {
             for (var i = 0; i < readings.Count; i++) if (readings[i] == n) return i;
             throw new InvalidDataException($"the end finder names a reading the break model does not have: {n}");
         }
-        _use = use.Select(No).ToArray();
+        _use = use.Select(ReadingIndex).ToArray();
         _since = use.Select(n => n.StartsWith("since_", StringComparison.Ordinal)).ToArray();
         _offsets = r.GetProperty("offsets").EnumerateArray().Select(x => x.GetInt32()).ToArray();
-        _delta = r.GetProperty("delta").EnumerateArray().Select(x => No(x.GetString()!)).ToArray();
+        _delta = r.GetProperty("delta").EnumerateArray().Select(x => ReadingIndex(x.GetString()!)).ToArray();
         _clip = r.GetProperty("clip").GetDouble();
         _base = r.GetProperty("baseline").GetDouble();
         Min = r.GetProperty("min").GetDouble();
